@@ -89,7 +89,7 @@ public class GameObject : Object
 	public T[] GetComponentsInChildren<T>() =>
 		activeInHierarchy ? GetComponents<T>().Concat(children.SelectMany(c => c.GetComponentsInChildren<T>())).ToArray() : new T[0];
 
-	static IEnumerable<GameObject> Active => EngineHost.objects.Where(o => !o.destroyed && o.activeInHierarchy);
+	internal static IEnumerable<GameObject> Active => EngineHost.objects.Where(o => !o.destroyed && o.activeInHierarchy);
 	public static GameObject Find(string name) => Active.FirstOrDefault(o => o.name == name);
 	public static GameObject FindGameObjectWithTag(string tag) => Active.FirstOrDefault(o => o.tag == tag);
 	public static GameObject[] FindGameObjectsWithTag(string tag) => Active.Where(o => o.tag == tag).ToArray();
@@ -184,7 +184,7 @@ internal static class EngineHost
 		foreach (MonoBehaviour m in Behaviours()) if (m.enabled && !m.started) { m.started = true; Call(m, "Start"); }
 		foreach (MonoBehaviour m in Behaviours()) if (m.enabled && m.started) Call(m, "Update");
 		foreach (var i in invokes.ToList())
-			if (i.due <= Time.time + Epsilon) { invokes.Remove(i); Call(i.owner, i.method); }
+			if (Due(i.due, 0)) { invokes.Remove(i); Call(i.owner, i.method); }
 		foreach (var r in routines.ToList())
 			if (!Live(r.owner) || !r.routine.MoveNext()) routines.Remove(r);
 		Physics();
@@ -198,7 +198,7 @@ internal static class EngineHost
 	static IEnumerable<MonoBehaviour> Behaviours() =>
 		objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList().Where(Live);
 
-	static IEnumerable<T> Live<T>() => objects.Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.GetComponents<T>());
+	static IEnumerable<T> Live<T>() => GameObject.Active.SelectMany(o => o.GetComponents<T>());
 
 	static void Call(MonoBehaviour m, string name, params object[] args)
 	{
