@@ -33,9 +33,8 @@ public class BoardManager : MonoBehaviour {
 
 		for (int i = 0; i < (dimenZ * boardSize); i = i + boardSize) {
 			for (int j = 0; j < (dimenX * boardSize) ; j = j + boardSize ) {
-				// Colour comes from the parity of the summed offsets. With boardSize 1, the tile
-				// at x=1, z=0 is dark.
-				if ((i + j) % 2 == 1) {
+				// Colour comes from the parity of the summed cell indices, so the second tile along x is dark.
+				if ((i + j) / boardSize % 2 == 1) {
 					GameObject tile = (GameObject)Instantiate (tileDark, new Vector3 (startPos.x + j, startPos.y, startPos.z + i), Quaternion.identity);
 					tile.transform.SetParent (holder.transform);
 					// The offsets are joined with no separator, so i=1, j=12 gives Tile_112.

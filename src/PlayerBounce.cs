@@ -52,24 +52,23 @@ public class PlayerBounce : MonoBehaviour
 		startPos = gameObject.transform.position;
 
 
-		// && binds tighter than ||. A key press alone sets a target, but a swipe also needs the
-		// player resting at endPos.
-		if (Input.GetButtonDown ("right") || swipeDetector.IsSwipingRight && gameObject.transform.position == endPos) {
+		// A key press or a swipe sets a new target only while the player rests at endPos.
+		if ((Input.GetButtonDown ("right") || swipeDetector.IsSwipingRight) && gameObject.transform.position == endPos) {
 			endPos = new Vector3 (transform.position.x + 1, transform.position.y, transform.position.z);
 		}
 		
 
-		if (Input.GetButtonDown ("left") || swipeDetector.IsSwipingLeft && gameObject.transform.position == endPos) {
+		if ((Input.GetButtonDown ("left") || swipeDetector.IsSwipingLeft) && gameObject.transform.position == endPos) {
 			endPos = new Vector3 (transform.position.x - 1, transform.position.y, transform.position.z);
 		}
 		
 
-		if (Input.GetButtonDown ("up") || swipeDetector.IsSwipingUp && gameObject.transform.position == endPos) {
+		if ((Input.GetButtonDown ("up") || swipeDetector.IsSwipingUp) && gameObject.transform.position == endPos) {
 			endPos = new Vector3 (transform.position.x, transform.position.y, transform.position.z + 1);
 		}
 		
 
-		if (Input.GetButtonDown ("down") || swipeDetector.IsSwipingDown && gameObject.transform.position == endPos) {
+		if ((Input.GetButtonDown ("down") || swipeDetector.IsSwipingDown) && gameObject.transform.position == endPos) {
 			endPos = new Vector3 (transform.position.x, transform.position.y, transform.position.z - 1);
 		}
 		

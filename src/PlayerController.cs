@@ -97,17 +97,16 @@ public class PlayerController : MonoBehaviour
 
 		while (t < 1)
 		{
-			// The first half aims at height 1 above the target and the second half at height 0,
-			// giving an arc. Both halves lerp from startPosition.
+			t += Time.deltaTime * (moveSpeed / gridSize) * factor;
+			// The first half aims at height 1 above the target and the second half at height 0 from
+			// height 1 above the start, so both reach height 0.5 halfway, giving an arc.
 			if (t <= 0.5f)
 			{
-				t += Time.deltaTime * (moveSpeed / gridSize) * factor;
 				transform.position = Vector3.Lerp(startPosition, new Vector3(endPosition.x, 1, endPosition.z), t);
 			}
 			else
 			{
-				t += Time.deltaTime * (moveSpeed / gridSize) * factor;
-				transform.position = Vector3.Lerp(startPosition, new Vector3(endPosition.x, 0, endPosition.z), t);
+				transform.position = Vector3.Lerp(new Vector3(startPosition.x, 1, startPosition.z), new Vector3(endPosition.x, 0, endPosition.z), t);
 			}
 			yield return null;
 		}

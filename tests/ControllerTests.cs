@@ -10,7 +10,8 @@ public class ControllerTests : GameTest
 		float first = Find("Bouncer").transform.position.x;
 		Run("wait 0.02");
 		Assert.True(first > 0 && Find("Bouncer").transform.position.x - first > first);
-		Run("wait 0.5");
+		// A key pressed mid-hop sets no target off the grid.
+		Run("key left", "wait 0.5");
 		Near(new Vector3(1, 0, 0), Find("Bouncer").transform.position);
 		Run("swipe right", "wait 1");
 		Near(new Vector3(2, 0, 0), Find("Bouncer").transform.position);
@@ -31,6 +32,12 @@ public class ControllerTests : GameTest
 		Open("Controllers", "key up", "wait 0.02");
 		Transform mover = Find("Mover").transform;
 		Assert.True(mover.position.y > 0);
+		// The arc rises and falls by 1/12 a frame, with no jump at the top.
+		for (float last = mover.position.y, i = 0; i < 9; i++, last = mover.position.y)
+		{
+			Run("wait 0.017");
+			Assert.True(System.Math.Abs(mover.position.y - last) < 0.1f, last + " to " + mover.position.y);
+		}
 		Run("key right", "wait 0.3");
 		Near(new Vector3(0, 0, 4), mover.position);
 		Assert.Equal("(0.0, 0.0, 4.0)", Get<UnityEngine.UI.Text>("PositionText").text);
