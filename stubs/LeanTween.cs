@@ -41,7 +41,7 @@ public class LeanTween : MonoBehaviour
 				tween.apply = tween.apply ?? tween.begin();
 				float t = tween.time > 0 ? (Time.time - tween.start - tween.delay) / tween.time : 1;
 				tween.apply(Mathf.Clamp01(t));
-				if (t < 0.9999f) continue;
+				if (!EngineHost.Due(tween.start, tween.delay + tween.time)) continue;
 				tweens.Remove(tween);
 				tween.onComplete?.Invoke();
 			}

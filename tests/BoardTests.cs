@@ -5,7 +5,7 @@ using Xunit;
 public class BoardTests : GameTest
 {
 	[Fact]
-	public void BuildBoard_lays_named_tagged_tiles_dark_where_the_offsets_sum_odd()
+	public void BuildBoard_lays_named_tagged_tiles_dark_where_the_cell_indices_sum_odd()
 	{
 		OpenLevel(1);
 		GameObject board = Find("Board");
