@@ -70,7 +70,7 @@ public class FloorTile : MonoBehaviour
             if (counter == 0)
             {
                 LevelManager.instance.IncreaseCounter();
-				playerFlipper.AddFallenTilePosition(new Vector3((int)Mathf.Round(transform.position.x), (int)Mathf.Round(transform.position.y), (int)Mathf.Round(transform.position.z)));
+				playerFlipper.AddFallenTilePosition(new Vector3(Mathf.Round(transform.position.x), Mathf.Round(transform.position.y), Mathf.Round(transform.position.z)));
             }
 			
 
