@@ -35,7 +35,7 @@ public class BoardManager : MonoBehaviour {
 			for (int j = 0; j < (dimenX * boardSize) ; j = j + boardSize ) {
 				// Colour comes from the parity of the summed cell indices, so the second tile along x is dark.
 				if ((i + j) / boardSize % 2 == 1) {
-					GameObject tile = (GameObject)Instantiate (tileDark, new Vector3 (startPos.x + j, startPos.y, startPos.z + i), Quaternion.identity);
+					GameObject tile = Instantiate (tileDark, new Vector3 (startPos.x + j, startPos.y, startPos.z + i), Quaternion.identity);
 					tile.transform.SetParent (holder.transform);
 					// The offsets are joined with no separator, so i=1, j=12 gives Tile_112.
 					tile.name = "Tile_" + i + j;
@@ -44,7 +44,7 @@ public class BoardManager : MonoBehaviour {
 				}
 
 				else {
-					GameObject tile = (GameObject)Instantiate (tileLight, new Vector3 (startPos.x + j, startPos.y, startPos.z + i), Quaternion.identity);
+					GameObject tile = Instantiate (tileLight, new Vector3 (startPos.x + j, startPos.y, startPos.z + i), Quaternion.identity);
 					tile.transform.SetParent (holder.transform);
 					tile.name = "Tile_" + i + j;
 					tile.tag = "floortile";

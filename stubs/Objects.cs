@@ -29,12 +29,12 @@ public class Object
 
 	public static void DontDestroyOnLoad(Object o) => ((GameObject)o).keep = true;
 
-	public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+	public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 	{
-		GameObject source = (GameObject)original;
+		GameObject source = original as GameObject;
 		GameObject copy = Clone(source, position - source.transform.position);
 		copy.transform.rotation = rotation;
-		return copy;
+		return copy as T;
 	}
 
 	// Fresh component instances (their field initialisers run), public fields copied, own materials.
